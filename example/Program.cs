@@ -3,17 +3,17 @@ using UnityEngine;
 
 public class PlayerSwipes : MonoBehaviour
 {
-	public virtual void isswipeup() { Console.WriteLine("Player gets a swipe up"); }
-	public virtual void isswipedown() { Console.WriteLine("Player gets a swipe down"); }
-	public virtual void isswiperight() { Console.WriteLine("Player gets a swipe right"); }
-	public virtual void isswipeleft() { Console.WriteLine("Player gets a swipe left"); }
+	public virtual void isswipeup() => Console.WriteLine("Player: swipe up");
+	public virtual void isswipedown() => Console.WriteLine("Player: swipe down");
+	public virtual void isswiperight() => Console.WriteLine("Player: swipe right");
+	public virtual void isswipeleft() => Console.WriteLine("Player: swipe left");
 }
 
 public static class Program
 {
 	public static SmallEnemy Enemy()
 	{
-		GameObject obj = new GameObject { tag = "enemy" };
+		GameObject obj = new() { tag = "enemy" };
 		SmallEnemy enemy = obj.AddComponent<SmallEnemy>();
 		enemy.enemy = obj;
 		obj.AddComponent<Animator>();
@@ -31,10 +31,10 @@ public static class Program
 
 	public static void Swipe(float fromX, float fromY, float toX, float toY)
 	{
-		Input.touches = new[] { new Touch { position = new Vector2(fromX, fromY), phase = TouchPhase.Began } };
-		Engine.Frame(0.25f);
-		Input.touches = new[] { new Touch { position = new Vector2(toX, toY), phase = TouchPhase.Ended } };
-		Engine.Frame(0.25f);
+		Input.touches = [new() { position = new(fromX, fromY), phase = TouchPhase.Began }];
+		Run(0.25f);
+		Input.touches = [new() { position = new(toX, toY), phase = TouchPhase.Ended }];
+		Run(0.25f);
 	}
 
 	public static void Collide(GameObject a, GameObject b)
@@ -54,40 +54,39 @@ public static class Program
 
 	static void Report(string outcome, SmallEnemy enemy)
 	{
-		Vector3 position = enemy.transform.position;
+		Vector3 at = enemy.transform.position;
 		Vector2 velocity = enemy.enemy.rigidbody2D.velocity;
-		Console.WriteLine($"{outcome}: position ({position.x}, {position.y}), velocity ({velocity.x}, {velocity.y}), EnemyDie {enemy.anim.GetFloat("EnemyDie")}, in the scene: {Engine.scene.Contains(enemy.gameObject)}");
+		Console.WriteLine($"{outcome}: at ({at.x}, {at.y}), velocity ({velocity.x}, {velocity.y}), EnemyDie {enemy.anim.GetFloat("EnemyDie")}, in scene {Engine.scene.Contains(enemy.gameObject)}");
 	}
 
 	static void Main()
 	{
-		GameObject player = new GameObject { tag = "Player" };
+		GameObject player = new() { tag = "Player" };
 		player.AddComponent<PlayerSwipes>();
 		Detector(player);
-		GameObject zone = new GameObject();
+		GameObject zone = new();
 		zone.AddComponent<distroy>();
 		SmallEnemy stabbed = Enemy();
-		Engine.Frame(0.25f);
+		Run(0.25f);
 		Report("An enemy enters", stabbed);
 		Swipe(100, 100, 100, 300);
 		Swipe(300, 100, 100, 100);
 		stabbed.gameObject.SendMessage("StopStill");
 		Input.buttonsDown.Add("Fire1");
-		Engine.Frame(0.25f);
-		Report("StopStill and Fire1", stabbed);
+		Run(0.25f);
 		Run(0.5f);
-		Report("0.5 s after the stab", stabbed);
+		Report("Stabbed after StopStill, 0.5 s after Fire1", stabbed);
 		SmallEnemy fleeing = Enemy();
 		SmallEnemy other = Enemy();
-		Engine.Frame(0.25f);
+		Run(0.25f);
 		Collide(fleeing.gameObject, other.gameObject);
-		Engine.Frame(0.25f);
-		Report("An enemy meets another and flees", fleeing);
+		Run(0.25f);
+		Report("An enemy meets another, flees", fleeing);
 		Run(5);
-		Report("5 s after fleeing", fleeing);
+		Report("5 s later", fleeing);
 		SmallEnemy doomed = Enemy();
-		Engine.Frame(0.25f);
+		Run(0.25f);
 		Collide(zone, doomed.gameObject);
-		Report("An enemy touches the distroy zone", doomed);
+		Report("An enemy touches the zone", doomed);
 	}
 }

@@ -7,16 +7,14 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public struct Vector2
+	public struct Vector2(float x, float y)
 	{
-		public float x, y;
-		public Vector2(float x, float y) { this.x = x; this.y = y; }
+		public float x = x, y = y;
 	}
 
-	public struct Vector3
+	public struct Vector3(float x, float y, float z)
 	{
-		public float x, y, z;
-		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+		public float x = x, y = y, z = z;
 		public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 	}
@@ -31,9 +29,9 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static Dictionary<string, float> axes = new Dictionary<string, float>();
-		public static HashSet<string> buttonsDown = new HashSet<string>();
-		public static Touch[] touches = new Touch[0];
+		public static Dictionary<string, float> axes = new();
+		public static HashSet<string> buttonsDown = new();
+		public static Touch[] touches = [];
 		public static int touchCount => touches.Length;
 		public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
 		public static bool GetButtonDown(string buttonName) => buttonsDown.Contains(buttonName);
@@ -41,12 +39,11 @@ namespace UnityEngine
 
 	public static class Time { public static float deltaTime; }
 	public static class Mathf { public static float Sign(float f) => f >= 0 ? 1 : -1; }
-	public static class Physics { public static Vector3 gravity = new Vector3(0, -9.81f, 0); }
+	public static class Physics { public static Vector3 gravity = new(0, -9.81f, 0); }
 
-	public class WaitForSeconds
+	public class WaitForSeconds(float seconds)
 	{
-		public float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+		public float seconds = seconds;
 	}
 
 	public class Object
@@ -57,8 +54,8 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		public string tag;
-		public Transform transform = new Transform();
-		public List<Component> components = new List<Component>();
+		public Transform transform = new();
+		public List<Component> components = new();
 		public GameObject() { Engine.scene.Add(this); }
 		public Rigidbody2D rigidbody2D => GetComponent<Rigidbody2D>();
 		public bool CompareTag(string tag) => this.tag == tag;
@@ -98,7 +95,7 @@ namespace UnityEngine
 	public class Transform
 	{
 		public Vector3 position;
-		public Vector3 localScale = new Vector3(1, 1, 1);
+		public Vector3 localScale = new(1, 1, 1);
 		public void Translate(Vector3 translation) => position = new Vector3(position.x + translation.x, position.y + translation.y, position.z + translation.z);
 	}
 
@@ -115,8 +112,8 @@ namespace UnityEngine
 
 	public class Animator : Component
 	{
-		Dictionary<string, float> floats = new Dictionary<string, float>();
-		Dictionary<string, bool> bools = new Dictionary<string, bool>();
+		Dictionary<string, float> floats = new();
+		Dictionary<string, bool> bools = new();
 		public void SetFloat(string name, float value) => floats[name] = value;
 		public float GetFloat(string name) => floats.GetValueOrDefault(name);
 		public void SetBool(string name, bool value) => bools[name] = value;
@@ -125,8 +122,8 @@ namespace UnityEngine
 
 	public static class Engine
 	{
-		public static List<GameObject> scene = new List<GameObject>();
-		static List<(MonoBehaviour owner, IEnumerator routine, float resumeAt)> waiting = new List<(MonoBehaviour, IEnumerator, float)>();
+		public static List<GameObject> scene = new();
+		static List<(MonoBehaviour owner, IEnumerator routine, float resumeAt)> waiting = new();
 		static float time;
 
 		public static void Frame(float deltaTime)
@@ -148,7 +145,7 @@ namespace UnityEngine
 				if (alive) Resume(wait.owner, wait.routine);
 			}
 			Input.buttonsDown.Clear();
-			Input.touches = new Touch[0];
+			Input.touches = [];
 		}
 
 		internal static void Resume(MonoBehaviour owner, IEnumerator routine)
