@@ -128,7 +128,7 @@ public class SmallEnemy : MonoBehaviour
 	
 	public virtual IEnumerator die()
 	{
-		if (!isDead)
+		if (isDead)
 		{
 			isDead = true;
 			anim.SetFloat("EnemyDie", ((float)(1)));

@@ -63,6 +63,24 @@ public class GameTests
 	}
 
 	[Fact]
+	public void StopStillThenFire1KillsOnlyThatEnemy()
+	{
+		SmallEnemy enemy = Entered();
+		SmallEnemy bystander = Entered();
+		enemy.gameObject.SendMessage("StopStill");
+		Input.buttonsDown.Add("Fire1");
+		Engine.Frame(0.25f);
+		Assert.True(enemy.anim.GetBool("hitfloorbool"));
+		Assert.Equal(1, enemy.anim.GetFloat("EnemyDie"));
+		Engine.Frame(0.25f);
+		Assert.Contains(enemy.gameObject, Engine.scene);
+		Engine.Frame(0.25f);
+		Assert.DoesNotContain(enemy.gameObject, Engine.scene);
+		Assert.Contains(bystander.gameObject, Engine.scene);
+		Assert.False(bystander.anim.GetBool("hitfloorbool"));
+	}
+
+	[Fact]
 	public void WalkAfterStopStillWalksAgain()
 	{
 		SmallEnemy enemy = Entered();
