@@ -116,8 +116,8 @@ public class SmallEnemy : MonoBehaviour
 			Vector3 flippedScale = transform.localScale;
 			flippedScale.x = -1;
 			transform.localScale = flippedScale;
-			// Sets the global 3D gravity for the whole scene, not this body.
-			Physics.gravity = new Vector3(((float)(0)), ((float)(0)), ((float)(0)));
+			// Stops this 2D body falling; other bodies keep their gravity.
+			enemy.rigidbody2D.gravityScale = ((float)(0));
 			// As a trigger it passes through things and raises no further collision events.
 			collider2D.isTrigger = true;
 			yield return new WaitForSeconds(5);

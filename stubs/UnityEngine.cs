@@ -39,7 +39,6 @@ namespace UnityEngine
 
 	public static class Time { public static float deltaTime; }
 	public static class Mathf { public static float Sign(float f) => f >= 0 ? 1 : -1; }
-	public static class Physics { public static Vector3 gravity = new(0, -9.81f, 0); }
 
 	public class WaitForSeconds(float seconds)
 	{
@@ -99,7 +98,7 @@ namespace UnityEngine
 		public void Translate(Vector3 translation) => position = new Vector3(position.x + translation.x, position.y + translation.y, position.z + translation.z);
 	}
 
-	public class Rigidbody2D : Component { public Vector2 velocity; }
+	public class Rigidbody2D : Component { public Vector2 velocity; public float gravityScale = 1; }
 	public class Collider2D : Component { public bool isTrigger; }
 	public class Collision2D { public GameObject gameObject; }
 	public class AudioClip : Object { }
