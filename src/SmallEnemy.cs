@@ -27,8 +27,8 @@ public class SmallEnemy : MonoBehaviour
 	public virtual void Start()
 	{
 		// The Animator must sit on this object, while movement uses the separate enemy reference.
-		anim = ((Animator)(GetComponent(typeof(Animator))) as Animator);
-		anim.SetFloat("EnemyDie", ((float)(0)));
+		anim = (Animator)GetComponent(typeof(Animator));
+		anim.SetFloat("EnemyDie", 0);
 		Vector3 startPosition = enemy.transform.position;
 		// Position is a struct copy, so each axis change must be written back.
 		startPosition.x = 8.325f;
@@ -45,14 +45,14 @@ public class SmallEnemy : MonoBehaviour
 		{
 			// Horizontal input shifts the enemy, but the fixed leftward velocity of -5 is
 			// reapplied every frame.
-			enemy.transform.Translate(new Vector3((Input.GetAxis("Horizontal") * speed * Time.deltaTime), ((float)(0)), ((float)(0))));
-			enemy.rigidbody2D.velocity = new Vector2(((float)(-(5))), ((float)(0)));
+			enemy.transform.Translate(new Vector3(Input.GetAxis("Horizontal") * speed * Time.deltaTime, 0, 0));
+			enemy.rigidbody2D.velocity = new Vector2(-5, 0);
 		}
 
 		if (walkingaway == isTrue)
 		{
-			enemy.transform.Translate(new Vector3((Input.GetAxis("Horizontal") * speed * Time.deltaTime), ((float)(0)), ((float)(0))));
-			enemy.rigidbody2D.velocity = new Vector2(((float)(10)), ((float)(0)));
+			enemy.transform.Translate(new Vector3(Input.GetAxis("Horizontal") * speed * Time.deltaTime, 0, 0));
+			enemy.rigidbody2D.velocity = new Vector2(10, 0);
 		}
 
 		// Unless fleeing, x is pinned to -4 each frame.
@@ -117,7 +117,7 @@ public class SmallEnemy : MonoBehaviour
 			flippedScale.x = -1;
 			transform.localScale = flippedScale;
 			// Stops this 2D body falling; other bodies keep their gravity.
-			enemy.rigidbody2D.gravityScale = ((float)(0));
+			enemy.rigidbody2D.gravityScale = 0;
 			// As a trigger it passes through things and raises no further collision events.
 			collider2D.isTrigger = true;
 			yield return new WaitForSeconds(5);
@@ -131,7 +131,7 @@ public class SmallEnemy : MonoBehaviour
 		if (isDead)
 		{
 			isDead = true;
-			anim.SetFloat("EnemyDie", ((float)(1)));
+			anim.SetFloat("EnemyDie", 1);
 			yield return new WaitForSeconds(0.5f);
 			Destroy(gameObject);
 		}
@@ -147,7 +147,7 @@ public class SmallEnemy : MonoBehaviour
 		if (!isDead)
 		{
 			Playerstabbing = true;
-			anim.SetFloat("EnemyDie", ((float)(1)));
+			anim.SetFloat("EnemyDie", 1);
 			isDead = true;
 			yield return new WaitForSeconds(5);
 			isDead = true;
