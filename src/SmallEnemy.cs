@@ -40,7 +40,6 @@ public class SmallEnemy : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool isTrue = true;
 		if (walking)
 		{
 			// Horizontal input shifts the enemy, but the fixed leftward velocity of -5 is
@@ -49,7 +48,7 @@ public class SmallEnemy : MonoBehaviour
 			enemy.rigidbody2D.velocity = new Vector2(-5, 0);
 		}
 
-		if (walkingaway == isTrue)
+		if (walkingaway)
 		{
 			enemy.transform.Translate(new Vector3(Input.GetAxis("Horizontal") * speed * Time.deltaTime, 0, 0));
 			enemy.rigidbody2D.velocity = new Vector2(10, 0);
@@ -83,7 +82,7 @@ public class SmallEnemy : MonoBehaviour
 			Playerstabbing = false;
 		}
 
-		if (freezenemy == isTrue)
+		if (freezenemy)
 		{
 			Vector3 frozenPosition = enemy.transform.position;
 			frozenPosition.x = -4;
@@ -92,8 +91,6 @@ public class SmallEnemy : MonoBehaviour
 			frozenPositionAgain.x = -4;
 			enemy.transform.position = frozenPositionAgain;
 		}
-
-		return;
 	}
 	
 	/// <summary>
