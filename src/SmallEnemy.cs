@@ -60,9 +60,6 @@ public class SmallEnemy : MonoBehaviour
 			Vector3 heldPosition = enemy.transform.position;
 			heldPosition.x = -4;
 			enemy.transform.position = heldPosition;
-			Vector3 heldPositionAgain = enemy.transform.position;
-			heldPositionAgain.x = -4;
-			enemy.transform.position = heldPositionAgain;
 		}
 
 		if (Input.GetButtonDown("Fire1") && Playerstabbing)
@@ -87,9 +84,6 @@ public class SmallEnemy : MonoBehaviour
 			Vector3 frozenPosition = enemy.transform.position;
 			frozenPosition.x = -4;
 			enemy.transform.position = frozenPosition;
-			Vector3 frozenPositionAgain = enemy.transform.position;
-			frozenPositionAgain.x = -4;
-			enemy.transform.position = frozenPositionAgain;
 		}
 	}
 	
